@@ -1,0 +1,5 @@
+namespace HandsetMimic
+{
+    public delegate void Form1FocusControlHandler(bool focus, bool rawDebugEnabled);
+
+}
