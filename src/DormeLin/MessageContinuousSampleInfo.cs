@@ -1,0 +1,6 @@
+namespace DormeLin
+{
+    class MessageContinuousSampleInfo
+    {
+    }
+}
