@@ -37,16 +37,7 @@ namespace WindowsFormsLORMEFENEncrypt
             }
             string password = LORMEFENEncrypt.sha256_hash(Path.GetFileName(openFileDialog.FileName));
             byte[] encryptedBytes = File.ReadAllBytes(openFileDialog.FileName);
-            byte[] plainBytes;
-            try
-            {
-                plainBytes = LORMEFENEncrypt.Decrypt(encryptedBytes, password);
-            }
-            catch (Exception)
-            {
-                // a file that is not a whole number of AES blocks throws instead of giving null
-                plainBytes = null;
-            }
+            byte[] plainBytes = LORMEFENEncrypt.Decrypt(encryptedBytes, password);
             if (plainBytes == null)
             {
                 MessageBox.Show("The file did not decrypt: its name is not the one it was encrypted under, or it is not an encrypted file.");

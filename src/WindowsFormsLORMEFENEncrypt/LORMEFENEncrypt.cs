@@ -31,7 +31,11 @@ namespace WindowsFormsLORMEFENEncrypt
         {
             byte[] key = getKeyFromHash(StringToByteArray(password));
             byte[] iv = getIVFromHash(StringToByteArray(password));
-            byte[] readBytes;
+            byte[] readBytes = new byte[bytesToDecrypt.Length];
+            if (bytesToDecrypt.Length % 16 != 0)
+            {
+                return null;
+            }
             using (var msDecrypt = new MemoryStream(bytesToDecrypt))
             {
                 using (var aesAlg = new AesCryptoServiceProvider())
@@ -41,22 +45,21 @@ namespace WindowsFormsLORMEFENEncrypt
                     using (var csDecrypt = new CryptoStream(msDecrypt, aesAlg.CreateDecryptor(key, iv), CryptoStreamMode.Read))
                     {
 
-                        csDecrypt.Read(bytesToDecrypt, 0, bytesToDecrypt.Length);
+                        csDecrypt.Read(readBytes, 0, readBytes.Length);
 
                     }
                 }
-                readBytes = msDecrypt.ToArray().Take(bytesToDecrypt.Length).ToArray();
             }
 
             //check if it decrypted correctly
-            if (readBytes[0] == 0xB0 && readBytes[1] == 0x07 && readBytes[2] == 0x10 && readBytes[3] == 0xAD)
+            if (readBytes.Length >= 8 && readBytes[0] == 0xB0 && readBytes[1] == 0x07 && readBytes[2] == 0x10 && readBytes[3] == 0xAD)
             {
                 int numSectionBytes = readBytes[4] << 24;
                 numSectionBytes += readBytes[5] << 16;
                 numSectionBytes += readBytes[6] << 8;
                 numSectionBytes += readBytes[7];
                 readBytes = readBytes.Skip(8).ToArray();
-                readBytes = readBytes.Take(numSectionBytes).ToArray();
+                readBytes = readBytes.Length >= numSectionBytes ? readBytes.Take(numSectionBytes).ToArray() : null;
             }
             else
             {
