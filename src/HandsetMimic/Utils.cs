@@ -19,7 +19,7 @@ namespace HandsetMimic
                 {
                     if ((crc8 & 0x80) != 0)
                     {
-                        crc8 = (byte)((crc8 << 1) ^ ((byte)0x31));
+                        crc8 = (byte)((crc8 << 1) ^ 0x31);
                     }
                     else
                     {
@@ -41,7 +41,7 @@ namespace HandsetMimic
                 {
                     if ((crc8 & 0x80) != 0)
                     {
-                        crc8 = (byte)((crc8 << 1) ^ ((byte)0x31));
+                        crc8 = (byte)((crc8 << 1) ^ 0x31);
                     }
                     else
                     {
@@ -97,7 +97,7 @@ namespace HandsetMimic
         }
         public static void PutUint32(uint param, ref byte[] payloadBytes, int startIndex)
         {
-            int idx = startIndex; ;
+            int idx = startIndex;
             payloadBytes[idx] = (byte)(param >> 24);
             idx++;
             payloadBytes[idx] = (byte)(param >> 16);
